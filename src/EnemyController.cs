@@ -13,6 +13,8 @@ public class EnemyController : MonoBehaviour {
 
 	public GameObject enemyPrefab2;
 	public GameObject enemyPrefab3;
+	//生成ループが動いているか
+	bool isLooping;
 
 	// Use this for initialization
 	void Start () {
@@ -26,8 +28,9 @@ public class EnemyController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// b_Start is set by ninjaReborn, b_ArtHidden too, and both clear on the next Stage
-		// landing. This restarts the spawn loop, which ended on death.
-		if (ctrl.b_ArtHidden) {
+		// landing. This restarts the spawn loop once, if it ended on death; one that is still
+		// waiting goes on.
+		if (ctrl.b_ArtHidden && isLooping == false) {
 			StartCoroutine(Exec());
 		}
 	}
@@ -36,6 +39,7 @@ public class EnemyController : MonoBehaviour {
 	/// the first check after the hero dies.
 	/// </summary>
 	IEnumerator Exec(){
+		isLooping = true;
 		while(true){
 			this.Generate();
 			//1.5秒待つ
@@ -44,6 +48,7 @@ public class EnemyController : MonoBehaviour {
 				break;
 			}
 		}
+		isLooping = false;
 	}
 	/// <summary>
 	/// Fills only the first empty slot, so there is at most one enemy per call and never more than
