@@ -77,8 +77,8 @@ public static class Scenes
 		sa.waponPrefab = smoke;
 		samuraiObj.AddComponent<Animator>();
 		Sound(samuraiObj, "slash");
-		Box<BoxCollider2D>(samuraiObj, 0.5f, 0.8f);
-		Box<BoxCollider2D>(samuraiObj, 2, 0.8f, true);
+		Box<BoxCollider2D>(samuraiObj, 1.2f, 0.8f);
+		Box<BoxCollider2D>(samuraiObj, 2.4f, 0.8f, true);
 		p["new_samurai"] = samuraiObj;
 
 		GameObject hanzoObj = Prefab(Enemy("hanzo", 0.5f, 0.8f));
