@@ -31,11 +31,23 @@ public static class Scenes
 
 	static GameObject Prefab(GameObject go) => Engine.MakePrefab(go);
 
-	/// <summary>An enemy that the scripts find an Animator, an AudioSource and a trigger on.</summary>
-	static GameObject Enemy(string name, float w, float h, GameObject parent = null, float x = 0, float y = 0)
+	/// <summary>A hanzo that rides its floor piece, with the Animator, AudioSource and trigger its script uses.</summary>
+	static GameObject Rider(string name, GameObject piece)
 	{
-		GameObject go = Obj(name, x, y, "Untagged", parent);
+		GameObject go = Obj(name, 0.5f, -0.34f, "Untagged", piece);
 		go.AddComponent<Animator>();
+		Sound(go, "hit");
+		Box<BoxCollider2D>(go, 0.5f, 0.8f, true);
+		return go;
+	}
+
+	/// <summary>A prefab that scrolls at the floor's speed, leaves smoke when a star hits it and sounds on a kill.</summary>
+	static GameObject Hazard<T>(string name, float w, float h, GameObject smoke) where T : MonoBehaviour, new()
+	{
+		GameObject go = Prefab(Obj(name, 0, 0));
+		T script = go.AddComponent<T>();
+		typeof(T).GetField("speed").SetValue(script, Speed);
+		typeof(T).GetField("waponPrefab").SetValue(script, smoke);
 		Sound(go, "hit");
 		Box<BoxCollider2D>(go, w, h, true);
 		return go;
@@ -63,14 +75,8 @@ public static class Scenes
 		GameObject smoke = Prefab(Obj("smoke", 0, 0));
 		smoke.AddComponent<SpriteRenderer>();
 
-		GameObject spear = Prefab(Obj("takeyari", 0, 0));
-		takeyari t = spear.AddComponent<takeyari>();
-		t.speed = Speed;
-		t.waponPrefab = smoke;
-		Sound(spear, "spear");
-		Box<BoxCollider2D>(spear, 0.3f, 1, true);
+		GameObject spear = Hazard<takeyari>("takeyari", 0.3f, 1.2f, smoke);
 		p["takeyari"] = spear;
-
 		GameObject samuraiObj = Prefab(Obj("new_samurai", 0, 0));
 		samurai sa = samuraiObj.AddComponent<samurai>();
 		sa.speed = Speed;
@@ -80,19 +86,10 @@ public static class Scenes
 		Box<BoxCollider2D>(samuraiObj, 1.2f, 0.8f);
 		Box<BoxCollider2D>(samuraiObj, 2.4f, 0.8f, true);
 		p["new_samurai"] = samuraiObj;
-
-		GameObject hanzoObj = Prefab(Enemy("hanzo", 0.5f, 0.8f));
-		hanzo h = hanzoObj.AddComponent<hanzo>();
-		h.speed = Speed;
-		h.waponPrefab = smoke;
+		GameObject hanzoObj = Hazard<hanzo>("hanzo", 0.5f, 0.8f, smoke);
+		hanzoObj.AddComponent<Animator>();
 		p["hanzo"] = hanzoObj;
-
-		GameObject fire = Prefab(Obj("Fires", 0, 0));
-		Fires f = fire.AddComponent<Fires>();
-		f.speed = Speed;
-		f.waponPrefab = smoke;
-		Sound(fire, "fire");
-		Box<BoxCollider2D>(fire, 0.5f, 0.8f, true);
+		GameObject fire = Hazard<Fires>("Fires", 0.5f, 0.8f, smoke);
 		p["Fires"] = fire;
 
 		GameObject maki = Prefab(Obj("makimono", 0, 0));
@@ -100,12 +97,7 @@ public static class Scenes
 		Box<BoxCollider2D>(maki, 0.4f, 0.4f, true);
 		p["makimono"] = maki;
 
-		GameObject shuriken = Prefab(Obj("syuriken", 0, 0));
-		syuriken sy = shuriken.AddComponent<syuriken>();
-		sy.speed = Speed;
-		sy.waponPrefab = smoke;
-		Sound(shuriken, "star");
-		Box<BoxCollider2D>(shuriken, 0.3f, 0.3f, true);
+		GameObject shuriken = Hazard<syuriken>("syuriken", 0.3f, 0.3f, smoke);
 
 		GameObject star = Prefab(Obj("star", 0, 0, "wapon"));
 		Box<BoxCollider2D>(star, 0.3f, 0.3f, true);
@@ -125,11 +117,11 @@ public static class Scenes
 		Box<BoxCollider2D>(Obj("floorR", 1.8f, -1.24f, "Stage", pit), 0.4f, 1);
 		Box<BoxCollider2D>(Obj("pit", 1, -1.74f, "endobj", pit), 1.2f, 1);
 		GameObject ceilingPiece = Floor(0, p, hanzoObj);
-		hanzoCeiling hc = Enemy("hanzoCeiling", 0.5f, 0.8f, ceilingPiece, 0.5f, -0.34f).AddComponent<hanzoCeiling>();
+		hanzoCeiling hc = Rider("hanzoCeiling", ceilingPiece).AddComponent<hanzoCeiling>();
 		hc.speed = 0.8f;
 		hc.waponPrefab = smoke;
 		GameObject hiddenPiece = Floor(0, p, fire);
-		Enemy("hanzoHidden", 0.5f, 0.8f, hiddenPiece, 0.5f, -0.34f).AddComponent<hanzoHidden>().waponPrefab = smoke;
+		Rider("hanzoHidden", hiddenPiece).AddComponent<hanzoHidden>().waponPrefab = smoke;
 		GameObject[] layouts = { plainHanzo, plainFire, Prefab(rock), Prefab(pit), Prefab(ceilingPiece), Prefab(hiddenPiece) };
 
 		GameObject gc = Obj("GameController", 10, -0.34f);

@@ -86,7 +86,7 @@ public class MainSceneTests
 		Program.Do("wait 8");
 		float first = Hero.transform.position.y;
 		Program.Do("jump");
-		Assert.True(Hero.isRoll || Hero.GetComponent<Animator>().GetBool("b_roll"));
+		Assert.True(Hero.GetComponent<Animator>().GetBool("b_roll"));
 		Program.Do("wait 8");
 		float rising = Hero.GetComponent<Rigidbody2D>().velocity.y;
 		Program.Do("jump");
@@ -210,8 +210,7 @@ public class MainSceneTests
 		Landed();
 		Program.Do("tobu");
 		Assert.False(Main.isTobu);
-		Find<makiController>("GameController").setMakimono();
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i < 11; i++)
 			Find<makiController>("GameController").setMakimono();
 		Program.Do("wait 1");
 		Assert.Equal(0.2f, Alpha("moji4"));
@@ -229,7 +228,7 @@ public class MainSceneTests
 		Assert.Equal("0", Scrolls);
 		Program.Do("wait 110");
 		Assert.True(Main.isHen && Main.isBun && Main.isSuri && !Hero.isMainStop);
-		Assert.Equal(0f, Alpha("moji4") - 1f);
+		Assert.Equal(1f, Alpha("moji4"));
 		Assert.Equal(new Vector3(0, 12, 0).ToString(), GameObject.Find("ArtBanner").transform.localPosition.ToString());
 	}
 
