@@ -150,6 +150,7 @@ public class NMoveTest : MonoBehaviour {
                 SlideOut();
                 KaiganCnt = 0;
                 byakugan = false;
+                alphaSet = 0;
             }
         }
 	}

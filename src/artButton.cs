@@ -81,7 +81,7 @@ public class ArtButton : MonoBehaviour {
             return;
         }
         makiCnt = int.Parse(makiCon.getScore());
-		if(makiCnt > 0){
+		if(makiCnt > 1){
             mCon.isHen = true;
             alp2.GetArt();
 			makiCon.useMakimono();
@@ -104,7 +104,7 @@ public class ArtButton : MonoBehaviour {
             return;
         }
         makiCnt = int.Parse(makiCon.getScore());
-		if(makiCnt > 0){
+		if(makiCnt > 2){
             mCon.isBun = true;
             alp3.GetArt();
             makiCon.useMakimono();
@@ -139,7 +139,7 @@ public class ArtButton : MonoBehaviour {
             return;
         }
         makiCnt = int.Parse(makiCon.getScore());
-		if(makiCnt > 0){
+		if(makiCnt > 4){
             mCon.isSuri = true;
             alp4.GetArt();
 			makiCon.useMakimono();

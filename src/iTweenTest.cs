@@ -69,6 +69,7 @@ public class iTweenTest : MonoBehaviour {
 	/// 移動したオブジェクトを戻す
 	/// </summary>
 	void Reset() {
+		iTween.Stop(moveObj);
 		// 移動
 		moveObj.transform.position = basePosition;
 		// 移動、拡大、回転の完了状況をリセット

@@ -41,6 +41,14 @@ public class iTween : MonoBehaviour
 		running.Clear();
 	}
 
+	/// <summary>Ends the tweens running on one object.</summary>
+	public static void Stop(GameObject target)
+	{
+		foreach (iTween t in target.GetComponents<iTween>())
+			Destroy(t);
+		running.RemoveAll(t => t.gameObject == target);
+	}
+
 	static float Number(Hashtable args, string key) => args.ContainsKey(key) ? Convert.ToSingle(args[key]) : 0;
 
 	static void Launch(GameObject go, Hashtable args, bool scale, Vector3 value, bool absolute)
@@ -65,6 +73,8 @@ public class iTween : MonoBehaviour
 
 	void Update()
 	{
+		if (!running.Contains(this))
+			return;
 		elapsed = Math.Min(elapsed + Time.deltaTime, duration);
 		float f = elapsed / duration;
 		f = ease == EaseType.easeInQuad ? f * f : f;

@@ -233,9 +233,16 @@ public class MainSceneTests
 	}
 
 	[Fact]
-	public void ArtsAreRefusedWhileLockedOnOrDead()
+	public void ArtsAreRefusedShortOfScrollsLockedOnOrDead()
 	{
-		Landed(9);
+		Landed(1);
+		Program.Do("hen");
+		Program.Do("bun");
+		Program.Do("suri");
+		Assert.Equal("1", Scrolls);
+		Assert.False(Main.isHen || Main.isBun || Main.isSuri || Hero.isMainStop);
+		for (int i = 0; i < 8; i++)
+			Find<makiController>("GameController").setMakimono();
 		Program.Do("hen");
 		Program.Do("tobu");
 		Assert.False(Main.isTobu);
