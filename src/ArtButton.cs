@@ -131,7 +131,7 @@ public class ArtButton : MonoBehaviour {
             alp4.ThrowSoundPlay();
             // The star spawns 0.2 units above the ninja.
             Vector2 pos = new Vector2(ninja.transform.position.x, ninja.transform.position.y + 0.2f);
-            existwapon = Instantiate(waponPrefab, pos, waponPrefab.transform.rotation) as GameObject;
+            existwapon = Instantiate(waponPrefab, pos, waponPrefab.transform.rotation);
             maxWapons--;
         }
         if (mCon.isSuri || nj.isMainStop || nj.isDead)

@@ -76,7 +76,7 @@ public class EnemyController : MonoBehaviour {
 
 				if (existEnemys [i] == null) {
 					//存在生成
-					existEnemys [i] = Instantiate (obj, p, this.transform.rotation) as GameObject;
+					existEnemys [i] = Instantiate (obj, p, this.transform.rotation);
 					break;
 				}
 			}

@@ -67,7 +67,7 @@ public class Fires : MonoBehaviour {
         if (col.gameObject.CompareTag("wapon"))
         {
             Vector2 pos = new Vector2(transform.position.x, transform.position.y);
-            existwapon = Instantiate(waponPrefab, pos, waponPrefab.transform.rotation) as GameObject;
+            existwapon = Instantiate(waponPrefab, pos, waponPrefab.transform.rotation);
             Destroy(gameObject);
         }
         if (col.gameObject.CompareTag("Destroys"))

@@ -61,7 +61,7 @@ public class FloorScroller : MonoBehaviour {
 				e_ctrl3.MakeEnemyFromPrefab (false);
 			}
 			// The int Random.Range(0, 2) yields 0 or 1, so items appear half the time.
-			if (((float)Random.Range(0, 2)) == 0.0f) //50%の生成
+			if (Random.Range(0, 2) == 0) //50%の生成
 				e_ctrl4.MakeEnemyFromPrefab (false);
 		}
 	}

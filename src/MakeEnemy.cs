@@ -36,14 +36,14 @@ public class MakeEnemy : MonoBehaviour {
 		// new_samurai gets the x offset, and anything else spawns exactly here.
 		if (generatePrefab.name.Equals ("takeyari")) {
 			startPosition = new Vector2 (transform.position.x+ra, transform.position.y-0.5f);
-			existEnemys = Instantiate (generatePrefab, startPosition, this.transform.rotation) as GameObject;
+			existEnemys = Instantiate (generatePrefab, startPosition, this.transform.rotation);
 			//障害物の配置微調整　地面に埋まっている槍を表示
 		} else if (generatePrefab.name.Equals ("new_samurai")) {
 			startPosition = new Vector2 (transform.position.x+ra, transform.position.y);
-			existEnemys = Instantiate (generatePrefab, startPosition, this.transform.rotation) as GameObject;
+			existEnemys = Instantiate (generatePrefab, startPosition, this.transform.rotation);
 		} else {
 			startPosition = new Vector2 (transform.position.x, transform.position.y);
-			existEnemys = Instantiate (generatePrefab, startPosition, this.transform.rotation) as GameObject;
+			existEnemys = Instantiate (generatePrefab, startPosition, this.transform.rotation);
 		}
 	}
 }

@@ -23,7 +23,7 @@ public class MakeHanzo : MonoBehaviour {
 	/// </summary>
 	public void MakeEnemyFromPrefab(){
 		startPosition = new Vector2 (transform.position.x, transform.position.y);
-		existEnemys = Instantiate (generatePrefab, startPosition, this.transform.rotation) as GameObject;
+		existEnemys = Instantiate (generatePrefab, startPosition, this.transform.rotation);
 	
 	}
 }

@@ -58,8 +58,7 @@ public class alphaSetting : MonoBehaviour {
 
     private void ChangeTransparency(float alpha)
     {
-        GameObject go = gameObject;
-        Image image = go.GetComponent<Image>();
+        Image image = GetComponent<Image>();
         image.color = new Color(1f, 1f, 1f, alpha);
     }
 

@@ -86,7 +86,7 @@ public class hanzoCeiling : MonoBehaviour {
         // A star hit leaves waponPrefab here and removes this enemy.
         if (col.gameObject.CompareTag("wapon")) {
             Vector2 pos = new Vector2(transform.position.x, transform.position.y);
-            existwapon = Instantiate(waponPrefab, pos, waponPrefab.transform.rotation) as GameObject;
+            existwapon = Instantiate(waponPrefab, pos, waponPrefab.transform.rotation);
             Destroy(gameObject);
         }
         if (col.gameObject.CompareTag("Destroys")) {

@@ -193,7 +193,7 @@ public class mainController : MonoBehaviour {
 			generatePrefab = objFloor1;
 			break;
 		}
-		GameObject existFloor = Instantiate (generatePrefab, InstatiatePosition, this.transform.rotation) as GameObject;
+		Instantiate (generatePrefab, InstatiatePosition, this.transform.rotation);
 	}
 
 	//ポーズ時のメニュー

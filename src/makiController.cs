@@ -76,7 +76,7 @@ public class makiController : MonoBehaviour {
 				p = new Vector2 (transform.position.x, transform.position.y + randomY);
 				if (existMaki [i] == null) {
 					//存在生成
-					existMaki [i] = Instantiate (obj, p, this.transform.rotation) as GameObject;
+					existMaki [i] = Instantiate (obj, p, this.transform.rotation);
 					break;
 				}
 			}

@@ -72,7 +72,7 @@ public class samurai : MonoBehaviour {
 		}
 		if(col.gameObject.CompareTag("wapon")){
             Vector2 pos = new Vector2(transform.position.x, transform.position.y);
-            existwapon = Instantiate(waponPrefab, pos, waponPrefab.transform.rotation) as GameObject;
+            existwapon = Instantiate(waponPrefab, pos, waponPrefab.transform.rotation);
             Destroy(gameObject);
         }
 	}

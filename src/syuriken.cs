@@ -69,7 +69,7 @@ public class syuriken : MonoBehaviour {
         }
         if (col.gameObject.CompareTag("wapon")) {
             Vector2 pos = new Vector2(transform.position.x, transform.position.y);
-            existwapon = Instantiate(waponPrefab, pos, waponPrefab.transform.rotation) as GameObject; 
+            existwapon = Instantiate(waponPrefab, pos, waponPrefab.transform.rotation); 
             Destroy(gameObject);
         }
         // maxEnemy is decremented only when the star leaves through "Destroys", not when another

@@ -63,7 +63,7 @@ public class takeyari : MonoBehaviour {
 		// A "wapon" hit swaps the spear for waponPrefab at the same spot.
 		if (col.gameObject.CompareTag ("wapon")) {
 			Vector2 p = new Vector2 (transform.position.x, transform.position.y);
-			existwapon = Instantiate (waponPrefab, p, waponPrefab.transform.rotation) as GameObject;
+			existwapon = Instantiate (waponPrefab, p, waponPrefab.transform.rotation);
 			Destroy (this.gameObject);
 
 		}
