@@ -34,7 +34,7 @@ public class NMoveTest : MonoBehaviour {
     public Vector2 inPosition;
     public Vector2 outPosition;
 	
-	AudioSource[] jumpSound;
+	AudioSource[] audioSources;
 	AudioSource sound01;
     AudioSource sound02;
 	float SoundSetting;
@@ -49,11 +49,11 @@ public class NMoveTest : MonoBehaviour {
 		InjiAnim = ArtInji.GetComponent<Animator>();
 		KujiAnim = ArtKuji.GetComponent<Animator>();
 		
-		jumpSound = GetComponents<AudioSource>();
+		audioSources = GetComponents<AudioSource>();
 		// This object needs at least two AudioSource components; index 0 and 1 follow component
 		// order.
-		sound01 = jumpSound[0];
-		sound02 = jumpSound[1];
+		sound01 = audioSources[0];
+		sound02 = audioSources[1];
 		// Sound plays only when this is 0, and PlayerPrefs.GetInt returns 0 for a missing key, so
 		// sound defaults to on.
 		SoundSetting = PlayerPrefs.GetInt("SoundSet");

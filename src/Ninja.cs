@@ -51,7 +51,7 @@ public class Ninja : MonoBehaviour
 	maruta e_ctrl;
 
 
-	AudioSource[] jumpSound;
+	AudioSource[] audioSources;
 	AudioSource sound01;
 	AudioSource sound02;
 	AudioSource sound03;
@@ -74,15 +74,15 @@ public class Ninja : MonoBehaviour
 		m_ctrl = refObj.GetComponent<makiController>();
 		main = refObj.GetComponent<mainController>();
 		//ジャンプ音
-		jumpSound = GetComponents<AudioSource> ();
+		audioSources = GetComponents<AudioSource> ();
 		rbody = GetComponent<Rigidbody2D> ();
 		anim = GetComponent<Animator> ();
 		//各種オーディオの取得
-		sound01 = jumpSound[0];
-		sound02 = jumpSound[1];
-		sound03 = jumpSound[2];
-		sound04 = jumpSound[3];
-		sound05 = jumpSound[4];
+		sound01 = audioSources[0];
+		sound02 = audioSources[1];
+		sound03 = audioSources[2];
+		sound04 = audioSources[3];
+		sound05 = audioSources[4];
 
 		anim.SetBool("b_roll",true);
 	}
